@@ -16,6 +16,7 @@ public class QuestionCountSceneController : MonoBehaviour {
 	}
 
 	public void ReturnClicked() {
+		SceneManager.LoadScene(Constants.MAIN_MENU_SCENE);
 	}
 
 }
