@@ -43,8 +43,8 @@ public class QuizTests : GameTest
             var asked = ByKanji(TextOf("QuestionText"));
             Assert.Equal(asked.NameKana, TextOf("QuestionTextKana"));
             var pictures = shown ?? Do("wait 0");
-            Assert.Contains(asked.Name + ": [button] picture " + asked.Name, pictures);
-            var wrong = Constants.GetPrefectureList().First(p => p != asked && pictures.Contains(p.Name + ": [button]"));
+            Assert.Contains("\n" + asked.Name + ": [button] picture " + asked.Name, pictures);
+            var wrong = Constants.GetPrefectureList().First(p => p != asked && pictures.Contains("\n" + p.Name + ": [button]"));
             Do("click " + (right ? asked.Name : wrong.Name));
             results.Add(TextOf("AnswerResult") + TextOf("AnswerScore"));
             shown = Do("click Next");
