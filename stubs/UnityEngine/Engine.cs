@@ -101,14 +101,10 @@ namespace UnityEngine
 
         static void destroyPending()
         {
-            foreach (var obj in destroyed.ToList())
+            foreach (var go in destroyed.OfType<GameObject>().ToList())
             {
-                if (obj is GameObject go)
-                {
-                    if (go.transform.parent == null) roots.Remove(go); else go.transform.parent.children.Remove(go.transform);
-                    markGone(go);
-                }
-                else if (obj is Component c) c.gameObject.components.Remove(c);
+                if (go.transform.parent == null) roots.Remove(go); else go.transform.parent.children.Remove(go.transform);
+                markGone(go);
             }
             destroyed.Clear();
         }
