@@ -125,9 +125,9 @@ public class HelperScript {
     }
 
     public static void AddToMyPrefectures(string name) {
-	// Also raises the level by one and saves straight away.
+	// Also raises the level by one, up to the last level of Constants.LEVEL_EXP, and saves straight away.
 	Variables.MyPlayerData.MyPrefectures.Add(name);
-	Variables.MyPlayerData.MyLevel++;
+	Variables.MyPlayerData.MyLevel = Mathf.Min(Variables.MyPlayerData.MyLevel + 1, Constants.LEVEL_EXP.Length - 1);
 	SaveMyData();
     }
     public static bool PrefectureOwned(Prefecture pref) {
@@ -148,7 +148,8 @@ public class HelperScript {
 	playerData.CurrentExp += exp;
 	//check if level up
 	if (playerData.CurrentExp >= Constants.LEVEL_EXP[playerData.MyLevel]) {
-	    playerData.MyLevel++;
+	    // The level stays on the last entry of LEVEL_EXP, which it indexes.
+	    playerData.MyLevel = Mathf.Min(playerData.MyLevel + 1, Constants.LEVEL_EXP.Length - 1);
 	    // The prefecture being worked toward becomes owned, and a new unowned one is picked as the
 	    // next goal.
 	    playerData.MyPrefectures.Add(playerData.CurrentPrefecture);

@@ -92,11 +92,12 @@ public class MyMapController : GameScene {
 			!isUiTouch()) {
 			touchPos = Camera.main.ScreenToWorldPoint(Input.mousePosition);
 		}
+		if (touchPos == Vector3.zero) {
+			return;
+		}
 
 		GameObject clickedPrefecture = null;
-		// Without a tap touchPos stays at zero and these checks still run each frame, so a region
-		// collider covering the origin is reported as clicked without input. With overlapping
-		// colliders the last one in array order wins.
+		// With overlapping colliders the last one in array order wins.
 		foreach (GameObject o in RegionArray) {
 			if (o.GetComponent<RegionController>().Overlaps(touchPos)) {
 				Debug.Log("You clicked on: " + o.name);

@@ -73,14 +73,6 @@ public class ScoreCanvasController : MonoBehaviour {
 			updateShowCongrats();
 			break;
 		}
-		// States already handled in the switch run again here, so filling and the congrats
-		// animation advance twice per frame.
-		if (currentState == STATE.FILL_PREFECTURE) {
-			updateFillPrefecture();
-		} else if (currentState == STATE.SHOW_CONGRATS) {
-			updateShowCongrats();
-		}
-
 	}
 
 	void updateOpening() {

@@ -164,7 +164,7 @@ public class WhichPrefectureController : GameScene {
 
     public void OnEndGameClicked()
     {
-        AudioController.GetInstance().PlayBgm();
+        AudioController.GetInstance().StopBgm();
         SceneManager.LoadScene("MainMenuScene");
     }
 }

@@ -51,7 +51,7 @@ public class MapGameTests : GameTest
         AnswerMap(true);
         Do("click Next");
         AnswerMap(true);
-        var shown = Do("click Next");
+        var shown = Do("click Next") + Do("wait 2");
         Assert.Contains("CorrectCount: \"3\"", shown);
         Assert.Contains("TotalPoints: \"330\"", shown);
         Assert.Contains("PrefectureFill: picture Hokkaido\n", shown.Replace("\r", ""));

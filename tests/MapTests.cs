@@ -1,3 +1,4 @@
+using UnityEngine;
 using Xunit;
 
 public class MapTests : GameTest
@@ -23,6 +24,12 @@ public class MapTests : GameTest
         Assert.Contains("CardImage: picture Osaka, faded to 0.3", Do("tap Osaka"));
         Do("click Close");
         Assert.DoesNotContain("CardTitle", Do("tap Sea"));
+
+        // With Tokyo over the world's origin and nothing tapped, nothing is clicked.
+        GameObject.Find("KantoRegion").transform.position -= GameObject.Find("Tokyo").transform.position;
+        shown = Do("wait 1");
+        Assert.DoesNotContain("sounds started", shown);
+        Assert.DoesNotContain("CardTitle", shown);
         Assert.StartsWith("== MainMenuScene", Do("click Back"));
     }
 

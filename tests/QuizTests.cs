@@ -30,6 +30,11 @@ public class QuizTests : GameTest
         Assert.Equal(5, asked.Distinct().Count());
         Assert.Contains("TotalPoints: \"220\"", shown);
         Assert.Equal(1, Variables.MyPlayerData.MyLevel);
+
+        StartGame("WhichPrefecture", 3);
+        shown = Do("click EndGame");
+        Assert.StartsWith("== MainMenuScene", shown);
+        Assert.DoesNotContain("BgmClip", shown);
     }
 
     [Fact]

@@ -30,6 +30,12 @@ public class RulesTests : GameTest
         Assert.Equal(new[] { "Hokkaido" }, Variables.MyPlayerData.MyPrefectures);
         Assert.Equal((1, 0, saved.CurrentPrefecture), (Variables.MyPlayerData.MyLevel, Variables.MyPlayerData.CurrentExp, Variables.MyPlayerData.CurrentPrefecture));
         Assert.NotEqual("Hokkaido", saved.CurrentPrefecture);
+
+        // The level stays on the exp table's last entry.
+        Variables.MyPlayerData.MyLevel = Constants.LEVEL_EXP.Length - 1;
+        Assert.True(HelperScript.AddExp(Constants.LEVEL_EXP[^1]));
+        Assert.False(HelperScript.AddExp(1));
+        Assert.Equal(Constants.LEVEL_EXP.Length - 1, Variables.MyPlayerData.MyLevel);
     }
 
     [Fact]
