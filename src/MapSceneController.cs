@@ -278,6 +278,6 @@ public class MapSceneController : GameScene {
 
 	public void OnEndGameClicked() {
 		AudioController.GetInstance().StopBgm();
-		SceneManager.LoadScene("MainMenuScene");
+		SceneManager.LoadScene(Constants.MAIN_MENU_SCENE);
 	}
 }

@@ -105,7 +105,7 @@ public class ScoreCanvasController : MonoBehaviour {
 
 	void FinishClicked() {
 		AudioController.GetInstance().StopBgm();
-		SceneManager.LoadScene("MainMenuScene");
+		SceneManager.LoadScene(Constants.MAIN_MENU_SCENE);
 	}
 
 	void updateShowCongrats() {

@@ -92,7 +92,7 @@ public class SettingsController : MonoBehaviour
     public void QuitClicked()
     {
         AudioController.GetInstance().StopBgm();
-        SceneManager.LoadScene("MainMenuScene");
+        SceneManager.LoadScene(Constants.MAIN_MENU_SCENE);
     }
 
     public void Show()

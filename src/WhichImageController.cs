@@ -178,6 +178,6 @@ public class WhichImageController : GameScene {
 
     public void OnEndGameClicked() {
         AudioController.GetInstance().StopBgm();
-        SceneManager.LoadScene("MainMenuScene");
+        SceneManager.LoadScene(Constants.MAIN_MENU_SCENE);
     }
 }

@@ -165,6 +165,6 @@ public class WhichPrefectureController : GameScene {
     public void OnEndGameClicked()
     {
         AudioController.GetInstance().StopBgm();
-        SceneManager.LoadScene("MainMenuScene");
+        SceneManager.LoadScene(Constants.MAIN_MENU_SCENE);
     }
 }
