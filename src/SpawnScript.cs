@@ -45,9 +45,7 @@ public class SpawnScript : MonoBehaviour {
 		// PlatformObject needs a Rigidbody2D; MovePosition moves it up 10 units on the next
 		// physics step.
 		Rigidbody2D rigid = PlatformObject.GetComponent<Rigidbody2D>();
-		Vector2 v;
-		v = new Vector2(rigid.position.x, rigid.position.y + 10);
-		rigid.MovePosition(v);
+		rigid.MovePosition(new Vector2(rigid.position.x, rigid.position.y + 10));
 	}
 
 }

@@ -51,7 +51,7 @@ public class WhichImageController : GameScene {
         AudioController.GetInstance().PlayBgm();
 
         prefectureList = Constants.GetPrefectureListDeepCopy();
-        questionsRemaining = (int) Variables.MAP_GAME_QUESTION_COUNT;
+        questionsRemaining = Variables.MAP_GAME_QUESTION_COUNT;
         CurrentScoreText.text = "0";
 
         QuestionTextKana = GameObject.Find("QuestionTextKana").GetComponent<Text>();
@@ -74,8 +74,7 @@ public class WhichImageController : GameScene {
         {
             //finish game
             PlayerData pd = Variables.MyPlayerData;
-            int current_level = pd.MyLevel;
-            int max_exp = Constants.LEVEL_EXP[current_level];
+            int max_exp = Constants.LEVEL_EXP[pd.MyLevel];
             Debug.Log("GameFinished. CurrentExp: " + pd.CurrentExp + ", max_exp: " + max_exp + ", currentScore: " + currentScore);
             // Bar progress as fractions of the current level's requirement, e.g. 50 exp of 200
             // gives 0.25 before and, with 120 points, 0.85 after.
@@ -148,7 +147,7 @@ public class WhichImageController : GameScene {
         if (b == correctButton)
         {
             // The streak is capped at 3, so rewards run 50, 60, 70 and stay at 70.
-            streakCounter = (int)Math.Min(++streakCounter, 3);
+            streakCounter = Math.Min(++streakCounter, 3);
 
             Debug.Log("CORRECT ANSWER!!");
             currentScore += 40 + streakCounter * 10;
@@ -159,7 +158,7 @@ public class WhichImageController : GameScene {
         else
         {
             // The streak is never negative, so this always sets it to zero.
-            streakCounter = (int)Math.Min(streakCounter, 0);
+            streakCounter = Math.Min(streakCounter, 0);
 
             answerController.SetIncorrectWhichPrefGame(correctPrefeture, NextButtonClicked);
             incorrectCounter++;

@@ -42,7 +42,7 @@ public class WhichPrefectureController : GameScene {
         AudioController.GetInstance().PlayBgm();
 
         prefectureList = Constants.GetPrefectureListDeepCopy();
-        questionsRemaining = (int)Variables.MAP_GAME_QUESTION_COUNT;
+        questionsRemaining = Variables.MAP_GAME_QUESTION_COUNT;
         CurrentScoreText.text = "0";
 
         setNextQuestion();
@@ -71,8 +71,7 @@ public class WhichPrefectureController : GameScene {
         if (--questionsRemaining < 0)
         {
             PlayerData pd = Variables.MyPlayerData;
-            int current_level = pd.MyLevel;
-            int max_exp = Constants.LEVEL_EXP[current_level];
+            int max_exp = Constants.LEVEL_EXP[pd.MyLevel];
             Debug.Log("GameFinished. CurrentExp: " + pd.CurrentExp + ", max_exp: " + max_exp+", currentScore: "+currentScore);
             // Bar progress as fractions of the current level's requirement, e.g. 50 exp of 200
             // gives 0.25 before.
@@ -139,7 +138,7 @@ public class WhichPrefectureController : GameScene {
         if (b == correctButton)
         {
             // The streak is capped at 3: rewards run 50, 60, 70, then stay at 70.
-            streakCounter = (int)Math.Min(++streakCounter, 3);
+            streakCounter = Math.Min(++streakCounter, 3);
             Debug.Log("CORRECT ANSWER!!");
             currentScore += 40 + streakCounter * 10;
             answerController.SetCorrect(correctPrefeture, 40 + streakCounter * 10, NextButtonClicked);
@@ -148,7 +147,7 @@ public class WhichPrefectureController : GameScene {
         else
         {
             // The streak is never negative, so this resets it to zero.
-            streakCounter = (int)Math.Min(streakCounter, 0);
+            streakCounter = Math.Min(streakCounter, 0);
             answerController.SetIncorrectWhichPrefGame(correctPrefeture, NextButtonClicked);
             incorrectCounter++;
             Debug.Log("INCORRECT ANSWER!!");
