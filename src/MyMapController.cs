@@ -96,20 +96,20 @@ public class MyMapController : GameScene {
 			return;
 		}
 
-		GameObject clickedPrefecture = null;
+		GameObject clickedRegionObject = null;
 		// With overlapping colliders the last one in array order wins.
 		foreach (GameObject o in RegionArray) {
 			if (o.GetComponent<RegionController>().Overlaps(touchPos)) {
 				Debug.Log("You clicked on: " + o.name);
 				AudioController.GetInstance().PlayUiClip(AudioController.CLIP.BUTTON_CLICK);
-				clickedPrefecture = o;
+				clickedRegionObject = o;
 			}
 		}
-		if (clickedPrefecture == null) {
+		if (clickedRegionObject == null) {
 			return;
 		}	
 
-		Prefecture touchedPrefecture = clickedPrefecture.GetComponent<RegionController>().
+		Prefecture touchedPrefecture = clickedRegionObject.GetComponent<RegionController>().
 			PrefectureClicked(touchPos);
 		if (touchedPrefecture != null) {
 			prefectureOverlayController.InitPrefecture(touchedPrefecture,
